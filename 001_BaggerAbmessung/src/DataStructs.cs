@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using OxyPlot;
 using OxyPlot.Series;
-using OxyPlot.WindowsForms;
 using BaggerAbmessung.Util;
 using LanraVex;
 

@@ -5,6 +5,8 @@ using MigraDoc.DocumentObjectModel.Tables;
 using MigraDoc.Rendering;
 using System.IO;
 using System.Windows.Forms;
+using TabAlignment = MigraDoc.DocumentObjectModel.TabAlignment;
+using BorderStyle = MigraDoc.DocumentObjectModel.BorderStyle;
 
 namespace BaggerAbmessung
 {
