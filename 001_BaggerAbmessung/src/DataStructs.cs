@@ -636,6 +636,66 @@ namespace BaggerAbmessung
             }
         }
 
+        /// <summary>
+        /// Machine coordinates. Runs after SrcTranslationByCircleCenters, when the origin of the
+        /// source X/Y is the rotation centre. The points of each record whose boom pin is in use are
+        /// turned about the origin so that the boom axis, from the boom centre to the quick-coupler
+        /// centre, becomes +X; Z = 0 lies at the underside of the upper carriage. A record without
+        /// the pin keeps its target points at zero, so GetMean skips it. Then each target's
+        /// difference from the mean.
+        /// </summary>
+        public void TgtTransformationByAuslegerachse()
+        {
+            for (int i = 1; i <= this.MeasurementAllCount(); ++i)
+            {
+                MeasurementAllCoordinates mpa = this.GetOrCreateMeasurementAllCoordinates(i);
+                if (!mpa.Auslegerbolzen.use)
+                    continue;
+                var winkel = Math.Atan2(mpa.Schnellwechslermitte.src.Y - mpa.Auslegermitte.src.Y,
+                                        mpa.Schnellwechslermitte.src.X - mpa.Auslegermitte.src.X);
+                var dz = m_DistanceUkOberwagenToAuslegerbolzen - mpa.Auslegerbolzen.src.Z;
+                mpa.AntennaLeft.tgt = Drehen(mpa.AntennaLeft.src, winkel, dz);
+                mpa.AntennaRight.tgt = Drehen(mpa.AntennaRight.src, winkel, dz);
+                mpa.Auslegerbolzen.tgt = Drehen(mpa.Auslegerbolzen.src, winkel, dz);
+                mpa.Auslegermitte.tgt = Drehen(mpa.Auslegermitte.src, winkel, dz);
+                mpa.Schnellwechslermitte.tgt = Drehen(mpa.Schnellwechslermitte.src, winkel, dz);
+                SetMeasurementAllCoordinatesFromUseClick(i, mpa);
+            }
+
+            var al = GetMean(MessPunktNew.AntenneLinks);
+            var ar = GetMean(MessPunktNew.AntenneRechts);
+            var ab = GetMean(MessPunktNew.AuslegerBolzen);
+            var am = GetMean(MessPunktNew.AuslegerMitte);
+            var sw = GetMean(MessPunktNew.SchnellwechslerMitte);
+            for (int i = 1; i <= this.MeasurementAllCount(); ++i)
+            {
+                MeasurementAllCoordinates mpa = this.GetOrCreateMeasurementAllCoordinates(i);
+                if (!mpa.Auslegerbolzen.use)
+                    continue;
+                mpa.Differences[MessPunktNew.AntenneLinks] = Differenz(mpa.AntennaLeft.tgt, al);
+                mpa.Differences[MessPunktNew.AntenneRechts] = Differenz(mpa.AntennaRight.tgt, ar);
+                mpa.Differences[MessPunktNew.AuslegerBolzen] = Differenz(mpa.Auslegerbolzen.tgt, ab);
+                mpa.Differences[MessPunktNew.AuslegerMitte] = Differenz(mpa.Auslegermitte.tgt, am);
+                mpa.Differences[MessPunktNew.SchnellwechslerMitte] = Differenz(mpa.Schnellwechslermitte.tgt, sw);
+                SetMeasurementAllCoordinatesFromUseClick(i, mpa);
+            }
+        }
+
+        private static Point3D Drehen(Point3D p, double winkel, double dz)
+        {
+            return new Point3D()
+            {
+                X = p.X * Math.Cos(winkel) + p.Y * Math.Sin(winkel),
+                Y = -p.X * Math.Sin(winkel) + p.Y * Math.Cos(winkel),
+                Z = p.Z + dz
+            };
+        }
+
+        private static Point3D Differenz(Point3D a, Point3D b)
+        {
+            return new Point3D() { X = a.X - b.X, Y = a.Y - b.Y, Z = a.Z - b.Z };
+        }
+
         private void MeldungAnzeigen(string Meldungstext)
         {
             using (ObmenoMessageBox so = new ObmenoMessageBox(MsgTitle.Info, ButLayout.One, Meldungstext,
