@@ -71,6 +71,14 @@ namespace LanraVex
 			}
 		}
 		/// <summary>
+		/// Der ausgewählte Eintrag der Liste.
+		/// </summary>
+		public string Auswahl
+		{
+			get { return (string)this.listBoxWerte.SelectedItem; }
+		}
+
+		/// <summary>
 		/// This runs in addition to the base class handler, and both set the same result.
 		/// </summary>
 		private void BTN_Links_Click(object sender, EventArgs e)

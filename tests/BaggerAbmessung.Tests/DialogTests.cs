@@ -97,7 +97,9 @@ namespace BaggerAbmessung.Tests
                 box.Show();
                 var liste = Ctl<ListBox>(box, "listBoxWerte");
                 Assert.Equal(werte, liste.Items.Cast<string>());
-                Assert.Equal("PENTAX", liste.SelectedItem);
+                Assert.Equal("PENTAX", box.Auswahl);
+                liste.SelectedIndex = 0;
+                Assert.Equal("SOKKIA", box.Auswahl);
                 Assert.Equal("Tachymeter", Ctl<Label>(box, "LBL_Kopf").Text);
                 Assert.Equal("Bitte wählen", Ctl<Label>(box, "LBL_Oben_Links").Text);
                 Assert.Equal(new Point(500, 350), box.Location);

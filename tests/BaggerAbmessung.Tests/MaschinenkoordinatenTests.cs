@@ -8,10 +8,10 @@ namespace BaggerAbmessung.Tests
     {
         // Der Bagger in Maschinenkoordinaten; das Tachymeter sieht ihn um das Drehzentrum (20,15)
         // gedreht und 1.7 tiefer.
-        static readonly Point3D AL = P(-0.5, 0.9, 2.8), AR = P(-0.4, -0.9, 2.8), AB = P(0.3, 0.2, 1.2),
+        internal static readonly Point3D AL = P(-0.5, 0.9, 2.8), AR = P(-0.4, -0.9, 2.8), AB = P(0.3, 0.2, 1.2),
             AM = P(3, 0.2, 2.0), SW = P(6, 0.2, 0.5);
 
-        static Point3D Tachy(Point3D m, double grad)
+        internal static Point3D Tachy(Point3D m, double grad)
         {
             double w = grad * Math.PI / 180.0;
             return P(20 + m.X * Math.Cos(w) - m.Y * Math.Sin(w), 15 + m.X * Math.Sin(w) + m.Y * Math.Cos(w), m.Z - 1.7);
