@@ -91,23 +91,19 @@ namespace BaggerAbmessung
 
         public void AddAntennaMeasurement(AntennaMeasurement am)
         {
-            // The post-increment runs before AddAntennaCartesian reads the index, so the Cartesian
-            // copy lands one key higher than its polar reading (first reading at 0, its Cartesian
-            // at 1).
-            m_AntennaMeasurements.Add(m_curIndexAntennaMeasurement++, am);
+            m_AntennaMeasurements.Add(m_curIndexAntennaMeasurement, am);
             AddAntennaCartesian(new AntennaCartesian
             {
                 AntennaLeft = MyMath.polarToCartesian(am.AntennaLeft),
                 AntennaRight = MyMath.polarToCartesian(am.AntennaRight)
             });            
+            m_curIndexAntennaMeasurement++;
             m_nrOfAntennaMeasurements++;
         }
 
         public void AddFullBlockMeasurement(FullBlockMeasurement fm)
         {
-            // Same key offset as in AddAntennaMeasurement: the polar reading goes under n, its
-            // Cartesian copy under n+1.
-            m_FullBlockMeasurements.Add(m_curIndexFullBlockMeasurement++, fm);
+            m_FullBlockMeasurements.Add(m_curIndexFullBlockMeasurement, fm);
             AddFullBlockCartesian(new FullBlockCartesian
             {
                 Antennas = new AntennaCartesian
@@ -119,6 +115,7 @@ namespace BaggerAbmessung
                 Auslegermitte = MyMath.polarToCartesian(fm.Auslegermitte),
                 Schnellwechslermitte = MyMath.polarToCartesian(fm.Schnellwechslermitte)
             });
+            m_curIndexFullBlockMeasurement++;
             m_nrOfFullBlockMeasurements++;
         }
 
@@ -142,8 +139,7 @@ namespace BaggerAbmessung
 
         public void AddAntennaCartesian(AntennaCartesian ac)
         {
-            // Uses the index as it stands after the caller's increment, not the key the matching
-            // polar reading was given.
+            // Uses the index before the caller's increment: the key its polar reading was given.
             m_AntennaCartesians.Add(m_curIndexAntennaMeasurement, ac);
         }
 
@@ -163,8 +159,7 @@ namespace BaggerAbmessung
         }
 
         /// <summary>
-        /// Removes under one id in both dictionaries. Because of the key offset above, this id is
-        /// not the key of that reading's Cartesian copy. The counter drops even when the id was
+        /// Removes under one id in both dictionaries. The counter drops even when the id was
         /// absent.
         /// </summary>
         public void RemoveAntennaMeasurement(int id)
@@ -465,6 +460,7 @@ namespace BaggerAbmessung
         public void ClearAntennaMeasurements()
         {
             m_AntennaMeasurements.Clear();
+            m_AntennaCartesians.Clear();
             m_nrOfAntennaMeasurements = 0;
             m_curIndexAntennaMeasurement = 0;
         }
@@ -472,13 +468,14 @@ namespace BaggerAbmessung
         public void ClearFullBlockMeasurements()
         {
             m_FullBlockMeasurements.Clear();
+            m_FullBlockCartesians.Clear();
             m_nrOfFullBlockMeasurements = 0;
             m_curIndexFullBlockMeasurement = 0;
         }
 
         /// <summary>
-        /// Clears the polar readings and their counters. The Cartesian dictionaries, the
-        /// per-session records and the cumulated coordinates are kept.
+        /// Clears the polar readings, their Cartesian copies and their counters. The per-session
+        /// records and the cumulated coordinates are kept.
         /// </summary>
         public void Clear()
         {

@@ -249,6 +249,7 @@ namespace BaggerAbmessung
             Paragraph paragraph = document.LastSection.AddParagraph("Gemessene Werte", "Heading1");
             // Bookmark names must match exactly wherever they are referenced, spaces included.
             paragraph.AddBookmark("Gemessene Werte");
+            paragraph.AddBookmark("MessProtokoll");
 
             // An empty Heading3 paragraph only adds vertical space, taken from that style's
             // spacing.
@@ -370,6 +371,7 @@ namespace BaggerAbmessung
         static private void Drehzentrum(Document document, DataStructs data, string resultDir)
         {
             Paragraph paragraph = document.LastSection.AddParagraph("Drehzentrum", "Heading1");
+            paragraph.AddBookmark("Drehzentrum");
 
             paragraph = document.LastSection.AddParagraph();
             paragraph.Format.Alignment = ParagraphAlignment.Left;
@@ -456,6 +458,7 @@ namespace BaggerAbmessung
         static private void Baggerkoordinaten(Document document, DataStructs data, string resultDir)
         {
             Paragraph paragraph = document.LastSection.AddParagraph("Baggerkoordinaten", "Heading1");
+            paragraph.AddBookmark("Baggerkoordinaten");
 
 
             document.LastSection.AddParagraph(" ", "Heading3");

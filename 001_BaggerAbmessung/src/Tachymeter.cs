@@ -65,8 +65,7 @@ namespace BaggerAbmessung
         static CultureInfo cultInfo = CultureInfo.InvariantCulture;
         /// <summary>
         /// Returns [horizontal angle, vertical angle, slope distance], or null with Fehlermeldung
-        /// set. In the PENTAX case a failed regex match returns null without changing
-        /// Fehlermeldung. An unknown type returns zeros.
+        /// set. An unknown type returns zeros.
         /// </summary>
         public double[] MessdatenParsen(String Daten, String TachymeterTyp)
         {
@@ -136,7 +135,10 @@ namespace BaggerAbmessung
                     meinMatch = meinRegex.Match(zeichenkette);
 
                     if (!meinMatch.Success)
+                    {
+                        strFehlermeldung = strFehler[0, 1];
                         return null;
+                    }
 
                     if (!double.TryParse(meinMatch.Result("${h}"), System.Globalization.NumberStyles.Any, cultInfo, out messWerte[0]))
                     {

@@ -131,6 +131,25 @@ namespace BaggerAbmessung.Tests
             Assert.Equal(f1, d.GetFullBlockMeasurement(0));
         }
 
+        [Fact]
+        public void NachClear_WiederHinzufuegen()
+        {
+            var d = new DataStructs();
+            var a = new AntennaMeasurement { AntennaLeft = Polar(0, 100, 10), AntennaRight = Polar(100, 100, 10) };
+            var f = new FullBlockMeasurement { Antennas = a, Auslegerbolzen = Polar(0, 90, 3) };
+            d.AddAntennaMeasurement(a);
+            d.AddFullBlockMeasurement(f);
+            d.ClearAntennaMeasurements();
+            d.ClearFullBlockMeasurements();
+            d.AddAntennaMeasurement(a);
+            d.AddFullBlockMeasurement(f);
+            d.Clear();
+            d.AddAntennaMeasurement(a);
+            d.AddFullBlockMeasurement(f);
+            Assert.Equal(a, d.GetAntennaMeasurement(0));
+            Assert.Equal(f, d.GetFullBlockMeasurement(0));
+        }
+
         static Point3D AufKreis(double xm, double ym, double r, double grad, double z)
         {
             double w = grad * Math.PI / 180.0;

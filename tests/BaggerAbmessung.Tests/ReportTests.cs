@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
 using MigraDoc.DocumentObjectModel;
+using MigraDoc.DocumentObjectModel.Fields;
 using MigraDoc.Rendering;
 using PdfSharp.Fonts;
 using Xunit;
@@ -70,6 +72,22 @@ namespace BaggerAbmessung.Tests
             string pdf = Path.Combine(dir, "protokoll.pdf");
             Rendern(doc, pdf);
             Assert.StartsWith("%PDF", File.ReadAllText(pdf).Substring(0, 8));
+        }
+
+        [Fact]
+        public void Inhalt_JederEintragFindetSeinKapitel()
+        {
+            Document doc = MaschinenEinmessProtokoll.CreateDocument(Deckblatt(), ZweiSaetze(), LeererOrdnerMitPlots(), new ResultForNavi(ZweiSaetze()));
+            MaschinenEinmessProtokoll.DefineTableOfContents(doc);
+            var absaetze = doc.LastSection.Elements.OfType<Paragraph>().SelectMany(p => p.Elements.OfType<DocumentObject>()).ToList();
+            var marken = absaetze.OfType<BookmarkField>().Select(b => b.Name).ToList();
+            var links = absaetze.OfType<Hyperlink>().ToList();
+            Assert.Equal(3, links.Count);
+            foreach (var link in links)
+            {
+                Assert.Contains(link.BookmarkName, marken);
+                Assert.Contains(link.Elements.OfType<PageRefField>().Single().Name, marken);
+            }
         }
 
         internal static void Rendern(Document doc, string pdf)

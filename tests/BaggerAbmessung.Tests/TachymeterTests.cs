@@ -31,6 +31,14 @@ namespace BaggerAbmessung.Tests
         }
 
         [Fact]
+        public void Pentax_PasstNicht_GibtAntwortFehlerhaft()
+        {
+            tachy.MessdatenParsen("NAK", "PENTAX");
+            Assert.Null(tachy.MessdatenParsen("HH-123.4567VV+98.7654SL 12.345", "PENTAX"));
+            Assert.Equal("Antwort fehlerhaft", tachy.Fehlermeldung);
+        }
+
+        [Fact]
         public void Fehlerantwort_GibtNullUndIhreMeldung()
         {
             Assert.Null(tachy.MessdatenParsen("NAK", "SOKKIA"));
