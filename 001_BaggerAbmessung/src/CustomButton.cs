@@ -40,25 +40,27 @@ namespace BaggerAbmessung
             int w = Width;
             int h = Height;
             int d = Math.Min(2 * m_CornerRadius, Math.Min(w, h));
-            GraphicsPath path = new GraphicsPath();
-            if (d > 0 && (m_RoundCorners & Corners.TopLeft) != 0)
-                path.AddArc(0, 0, d, d, 180, 90);
-            else
-                path.AddLine(0, 0, 0, 0);
-            if (d > 0 && (m_RoundCorners & Corners.TopRight) != 0)
-                path.AddArc(w - d, 0, d, d, 270, 90);
-            else
-                path.AddLine(w, 0, w, 0);
-            if (d > 0 && (m_RoundCorners & Corners.BottomRight) != 0)
-                path.AddArc(w - d, h - d, d, d, 0, 90);
-            else
-                path.AddLine(w, h, w, h);
-            if (d > 0 && (m_RoundCorners & Corners.BottomLeft) != 0)
-                path.AddArc(0, h - d, d, d, 90, 90);
-            else
-                path.AddLine(0, h, 0, h);
-            path.CloseFigure();
-            Region = new Region(path);
+            using (GraphicsPath path = new GraphicsPath())
+            {
+                if (d > 0 && (m_RoundCorners & Corners.TopLeft) != 0)
+                    path.AddArc(0, 0, d, d, 180, 90);
+                else
+                    path.AddLine(0, 0, 0, 0);
+                if (d > 0 && (m_RoundCorners & Corners.TopRight) != 0)
+                    path.AddArc(w - d, 0, d, d, 270, 90);
+                else
+                    path.AddLine(w, 0, w, 0);
+                if (d > 0 && (m_RoundCorners & Corners.BottomRight) != 0)
+                    path.AddArc(w - d, h - d, d, d, 0, 90);
+                else
+                    path.AddLine(w, h, w, h);
+                if (d > 0 && (m_RoundCorners & Corners.BottomLeft) != 0)
+                    path.AddArc(0, h - d, d, d, 90, 90);
+                else
+                    path.AddLine(0, h, 0, h);
+                path.CloseFigure();
+                Region = new Region(path);
+            }
         }
     }
 }

@@ -31,14 +31,6 @@ namespace BaggerAbmessung.Tests
         }
 
         [Fact]
-        public void Pentax_PasstNicht_GibtAntwortFehlerhaft()
-        {
-            tachy.MessdatenParsen("NAK", "PENTAX");
-            Assert.Null(tachy.MessdatenParsen("HH-123.4567VV+98.7654SL 12.345", "PENTAX"));
-            Assert.Equal("Antwort fehlerhaft", tachy.Fehlermeldung);
-        }
-
-        [Fact]
         public void Fehlerantwort_GibtNullUndIhreMeldung()
         {
             Assert.Null(tachy.MessdatenParsen("NAK", "SOKKIA"));
@@ -50,9 +42,13 @@ namespace BaggerAbmessung.Tests
         }
 
         [Fact]
-        public void Sokkia_ZuWenigFelder_GibtNullUndAntwortFehlerhaft()
+        public void UnlesbareAntwort_GibtNullUndAntwortFehlerhaft()
         {
             Assert.Null(tachy.MessdatenParsen("0,0,12.345,98.7654", "SOKKIA"));
+            Assert.Equal("Antwort fehlerhaft", tachy.Fehlermeldung);
+            // PENTAX: eine Antwort, die das Muster nicht trifft (Minuszeichen)
+            tachy.MessdatenParsen("NAK", "PENTAX");
+            Assert.Null(tachy.MessdatenParsen("HH-123.4567VV+98.7654SL 12.345", "PENTAX"));
             Assert.Equal("Antwort fehlerhaft", tachy.Fehlermeldung);
         }
     }
