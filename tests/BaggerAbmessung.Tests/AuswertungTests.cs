@@ -8,8 +8,6 @@ namespace BaggerAbmessung.Tests
 {
     public class AuswertungTests
     {
-        static string F3(double v) { return String.Format("{0:F3}", v); }
-
         // Die Ablesung [Hz, Vz, S] in gon, die der Tachymeter für einen Punkt liefert
         static double[] Ablesung(Point3D p)
         {

@@ -14,6 +14,11 @@ namespace BaggerAbmessung.Tests
             return new Point3D() { X = x, Y = y, Z = z };
         }
 
+        public static string F3(double v)
+        {
+            return string.Format("{0:F3}", v);
+        }
+
         public static void Nah(Point3D erwartet, Point3D ist, int stellen = 9)
         {
             Xunit.Assert.Equal(erwartet.X, ist.X, stellen);

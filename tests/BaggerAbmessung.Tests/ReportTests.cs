@@ -12,8 +12,6 @@ namespace BaggerAbmessung.Tests
 {
     public class ReportTests
     {
-        static string F3(double v) { return String.Format("{0:F3}", v); }
-
         static DataStructs ZweiSaetze()
         {
             var d = new DataStructs();
