@@ -556,9 +556,15 @@ namespace BaggerAbmessung
 
         /// <summary>
         /// Fits circles to the per-session records; the callee gets the dictionary by ref.
+        /// With fewer than three records whose antennas are in use it tells the user why and returns null.
         /// </summary>
         public List<Kreisausgleichung.krAusGlResult> MeasurementsFinished()
         {
+            if (this.MeasurementAllUsedCount() < 3)
+            {
+                MeldungAnzeigen("Für das Drehzentrum sind mindestens drei Messungen mit den Antennen nötig, gemessen sind " + this.MeasurementAllUsedCount() + ".");
+                return null;
+            }
             var circleCenters = MyMath.DetermineCircleFromPeripheralPoints(ref m_MeasurementAllCoordinates);
             return circleCenters;
         }

@@ -78,7 +78,8 @@ namespace BaggerAbmessung
                 Besonderheiten = einstellungen["Besonderheiten"]
             };
             string meldung;
-            Auswerten(data, info, einstellungen["Ergebnisordner"], out meldung);
+            if (Auswerten(data, info, einstellungen["Ergebnisordner"], out meldung) == null)
+                return;
             OBMENOPopupInfo.ShowPopup("BaggerAbmessung", "Auswertung fertig", meldung);
         }
 
@@ -173,12 +174,17 @@ namespace BaggerAbmessung
         /// <summary>
         /// Evaluation of the measured records: circle fits and their plots, shift to the rotation
         /// centre, machine coordinates and their plot, the result for the guidance system and the
-        /// report, rendered to a PDF in ordner. meldung is the text of the closing popup.
+        /// report, rendered to a PDF in ordner. meldung is the text of the closing popup. When
+        /// MeasurementsFinished hands back no circles (too few positions), nothing is written and
+        /// the result is null.
         /// </summary>
         internal static Document Auswerten(DataStructs data, GeneralInformation info, string ordner, out string meldung)
         {
-            Directory.CreateDirectory(ordner);
+            meldung = null;
             List<Kreisausgleichung.krAusGlResult> kreise = data.MeasurementsFinished();
+            if (kreise == null)
+                return null;
+            Directory.CreateDirectory(ordner);
             PlotSpeichern(AntennenPlot(data, kreise, "Antenne links", 0), ordner, plotFigure.AntennaLeft);
             PlotSpeichern(AntennenPlot(data, kreise, "Antenne rechts", 1), ordner, plotFigure.AntennaRight);
             PlotSpeichern(AntennenPlot(data, kreise, "Antennen", 0, 1), ordner, plotFigure.AntennaBoth);

@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using LanraVex;
 using Xunit;
 using static BaggerAbmessung.Tests.Hilfen;
 using static BaggerAbmessung.Tests.MaschinenkoordinatenTests;
@@ -54,6 +57,41 @@ namespace BaggerAbmessung.Tests
             Assert.Equal(F3(AB.X), Zelle(t[3], 2, 1));
             Assert.StartsWith("Drehzentrum: X " + F3(20) + "  Y " + F3(15), meldung);
             Assert.EndsWith(Path.Combine(dir, "MaschinenEinmessProtokoll.pdf"), meldung);
+        }
+
+        [Fact]
+        public void Auswerten_ZweiStellungen_MeldetUndSchreibtNichts()
+        {
+            var d = new DataStructs() { DeltaAPC = 0.1, DistanceUkOberwagenToAuslegerbolzen = 1.2 };
+            Point3D[] maschine = { AL, AR, AB, AM, SW };
+            for (int i = 1; i <= 2; i++)
+            {
+                var m = d.GetOrCreateMeasurementAllCoordinates(i);
+                for (int p = 0; p < 5; p++)
+                    Program.Eintragen(ref m, p, Ablesung(Tachy(maschine[p], 90 * i)));
+                d.SetMeasurementAllCoordinates(i, m);
+            }
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "Ergebnis");
+            string text = null;
+            using (var timer = new Timer() { Interval = 50 })
+            {
+                // schließt die Meldung, sobald sie steht
+                timer.Tick += (s, e) =>
+                {
+                    var box = Application.OpenForms.OfType<ObmenoMessageBox>().FirstOrDefault();
+                    if (box == null || !box.Visible)
+                        return;
+                    timer.Stop();
+                    text = box.Controls.Find("LBL_Rechts", true).Single().Text;
+                    box.BTN_Rechts.PerformClick();
+                };
+                timer.Start();
+
+                string meldung;
+                Assert.Null(Program.Auswerten(d, new GeneralInformation(), dir, out meldung));
+            }
+            Assert.Equal("Für das Drehzentrum sind mindestens drei Messungen mit den Antennen nötig, gemessen sind 2.", text);
+            Assert.False(Directory.Exists(dir));
         }
     }
 }
