@@ -62,7 +62,7 @@ namespace BaggerAbmessung.Tests
         [Fact]
         public void Auswerten_ZweiStellungen_MeldetUndSchreibtNichts()
         {
-            var d = new DataStructs() { DeltaAPC = 0.1, DistanceUkOberwagenToAuslegerbolzen = 1.2 };
+            var d = new DataStructs();
             Point3D[] maschine = { AL, AR, AB, AM, SW };
             for (int i = 1; i <= 2; i++)
             {
