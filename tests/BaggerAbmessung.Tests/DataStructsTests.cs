@@ -117,6 +117,9 @@ namespace BaggerAbmessung.Tests
             d.RemoveAntennaMeasurement(0);
             Assert.Throws<KeyNotFoundException>(() => d.GetAntennaMeasurement(0));
             Assert.Equal(a0, d.GetAntennaMeasurement(1));
+            var kartesisch = (Dictionary<int, AntennaCartesian>)typeof(DataStructs)
+                .GetField("m_AntennaCartesians", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(d);
+            Assert.Equal(new[] { 1 }, kartesisch.Keys);
 
             var f0 = new FullBlockMeasurement { Antennas = a0, Auslegerbolzen = Polar(0, 90, 3), Auslegermitte = Polar(0, 95, 6), Schnellwechslermitte = Polar(0, 98, 9) };
             d.AddFullBlockMeasurement(f0);
