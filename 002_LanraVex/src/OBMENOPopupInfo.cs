@@ -109,8 +109,10 @@ namespace LanraVex
 		public static void ShowPopup(string strKopf, string strUeberschrift, string strText) 
         {
 			// Blocks until the popup closes. The dialog result is not passed back to the caller.
-			OBMENOPopupInfo p = new OBMENOPopupInfo (strKopf, strUeberschrift, strText);
-			p.ShowDialog();
+			using (OBMENOPopupInfo p = new OBMENOPopupInfo (strKopf, strUeberschrift, strText))
+			{
+				p.ShowDialog();
+			}
 		}
 		#endregion
 
