@@ -9,7 +9,7 @@ werte=$(readlink -f "${1:-$hier/messwerte-beispiel.txt}")
 arbeit=$(mktemp -d)
 pty="$arbeit/tachymeter"
 
-dotnet build "$hier/../../001_BaggerAbmessung/BaggerAbmessung.csproj" -o "$arbeit/bin" >/dev/null
+dotnet build "$hier/../../BaggerAbmessung/BaggerAbmessung.csproj" -o "$arbeit/bin" >/dev/null
 gcc -shared -fPIC -o "$arbeit/pty_ioctl.so" "$hier/pty_ioctl.c" -ldl
 
 "$hier/tachymeter.sh" "$pty" "$werte" &
