@@ -59,8 +59,7 @@ namespace BaggerAbmessung
             strSatzende = "\r\n";
             // Each row is a marker substring in the reply and its message. Row 0 is also the
             // generic message for a reply that cannot be parsed.
-            string[,] strtmp = { { "xxx", "Antwort fehlerhaft" }, { "NAK", "Befehl fehlerhaft" }, { "E117", "Libelle prüfen" }, { "E006", "Signal schwach" } };
-            strFehler = strtmp;
+            strFehler = new string[,] { { "xxx", "Antwort fehlerhaft" }, { "NAK", "Befehl fehlerhaft" }, { "E117", "Libelle prüfen" }, { "E006", "Signal schwach" } };
         }
         static CultureInfo cultInfo = CultureInfo.InvariantCulture;
         /// <summary>
@@ -73,8 +72,7 @@ namespace BaggerAbmessung
             double[] messWerte = new double[3]; // h, v, s
 
             string[] SingleWerte;
-            string pettern;
-            String zeichenkette;
+            string pattern;
             Regex meinRegex;
             Match meinMatch;
 
@@ -128,11 +126,10 @@ namespace BaggerAbmessung
 
                     // Takes the unsigned numbers after the "+" that follows HH and VV, and the
                     // number after the SL tag. A minus sign does not match.
-                    pettern = ".*HH.*\\s*\\+(?<h>\\d+[\\.]?[\\d]*)VV.*\\+(?<v>\\d+[\\.]?[\\d]*)SL[A-Z]*\\s*(?<s>\\d+[\\.]?[\\d]*)";
-                    zeichenkette = Daten;
+                    pattern = ".*HH.*\\s*\\+(?<h>\\d+[\\.]?[\\d]*)VV.*\\+(?<v>\\d+[\\.]?[\\d]*)SL[A-Z]*\\s*(?<s>\\d+[\\.]?[\\d]*)";
 
-                    meinRegex = new Regex(pettern, RegexOptions.None);
-                    meinMatch = meinRegex.Match(zeichenkette);
+                    meinRegex = new Regex(pattern, RegexOptions.None);
+                    meinMatch = meinRegex.Match(Daten);
 
                     if (!meinMatch.Success)
                     {
