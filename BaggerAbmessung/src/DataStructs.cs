@@ -126,15 +126,14 @@ namespace BaggerAbmessung
         /// </summary>
         public void AddMeasurementAllCoordinates(int index, MeasurementAllCoordinates measure)
         {
-            var meas = measure;
             if(measure.Differences == null)
-                InitializeStructMeasurement(ref meas);
+                InitializeStructMeasurement(ref measure);
             if (m_MeasurementAllCoordinates.ContainsKey(index))
             {
-                SetMeasurementAllCoordinates(index, meas);
+                SetMeasurementAllCoordinates(index, measure);
             }
             else
-                m_MeasurementAllCoordinates.Add(index, meas);
+                m_MeasurementAllCoordinates.Add(index, measure);
         }
 
         public void AddAntennaCartesian(AntennaCartesian ac)
@@ -221,32 +220,31 @@ namespace BaggerAbmessung
         /// </summary>
         public void SetMeasurementAllCoordinates(int id, MeasurementAllCoordinates mac)
         {
-            var tmp = mac;
-            if (tmp.Auslegerbolzen.tachy.S == 0.0)
+            if (mac.Auslegerbolzen.tachy.S == 0.0)
             {
-                tmp.Auslegerbolzen.tachy.use = false;
-                tmp.Auslegerbolzen.polar.use = false;
-                tmp.Auslegerbolzen.use = false;
+                mac.Auslegerbolzen.tachy.use = false;
+                mac.Auslegerbolzen.polar.use = false;
+                mac.Auslegerbolzen.use = false;
             }
             else
             {
-                tmp.Auslegerbolzen.tachy.use = true;
-                tmp.Auslegerbolzen.polar.use = true;
-                tmp.Auslegerbolzen.use = true;
+                mac.Auslegerbolzen.tachy.use = true;
+                mac.Auslegerbolzen.polar.use = true;
+                mac.Auslegerbolzen.use = true;
             }
-            if (tmp.AntennaLeft.tachy.S == 0.0)
+            if (mac.AntennaLeft.tachy.S == 0.0)
             {
-                tmp.AntennaLeft.tachy.use = false;
-                tmp.AntennaLeft.polar.use = false;
-                tmp.AntennaLeft.use = false;
+                mac.AntennaLeft.tachy.use = false;
+                mac.AntennaLeft.polar.use = false;
+                mac.AntennaLeft.use = false;
             }
             else
             {
-                tmp.AntennaLeft.tachy.use = true;
-                tmp.AntennaLeft.polar.use = true;
-                tmp.AntennaLeft.use = true;
+                mac.AntennaLeft.tachy.use = true;
+                mac.AntennaLeft.polar.use = true;
+                mac.AntennaLeft.use = true;
             }
-            m_MeasurementAllCoordinates[id] = tmp;
+            m_MeasurementAllCoordinates[id] = mac;
         }
 
         /// <summary>
@@ -255,8 +253,7 @@ namespace BaggerAbmessung
         /// </summary>
         public void SetMeasurementAllCoordinatesFromUseClick(int id, MeasurementAllCoordinates mac)
         {
-            var tmp = mac;
-            m_MeasurementAllCoordinates[id] = tmp;
+            m_MeasurementAllCoordinates[id] = mac;
         }
 
         public Int32 MeasurementAllCount()
@@ -565,8 +562,7 @@ namespace BaggerAbmessung
                 MeldungAnzeigen("Für das Drehzentrum sind mindestens drei Messungen mit den Antennen nötig, gemessen sind " + this.MeasurementAllUsedCount() + ".");
                 return null;
             }
-            var circleCenters = MyMath.DetermineCircleFromPeripheralPoints(ref m_MeasurementAllCoordinates);
-            return circleCenters;
+            return MyMath.DetermineCircleFromPeripheralPoints(ref m_MeasurementAllCoordinates);
         }
 
         /// <summary>
@@ -715,8 +711,7 @@ namespace BaggerAbmessung
         public MeasurementAllCoordinates GetOrCreateMeasurementAllCoordinates(int id)
         {
             MeasurementAllCoordinates mpa = new MeasurementAllCoordinates();
-            bool res = GetMeasurementAllCoordinates(id, ref mpa);
-            if (!res)
+            if (!GetMeasurementAllCoordinates(id, ref mpa))
             {
                 // Measurement neu anlegen mit default Werten
                 this.InitializeStructMeasurement(ref mpa);
