@@ -22,7 +22,7 @@ namespace BaggerAbmessung
         /// name, and the cover gets its own section so that page numbering in the content section
         /// starts at 1.
         /// </summary>
-        static public Document CreateDocument(GeneralInformation dict, DataStructs data, string resultDir, ResultForNavi rnavi)
+        static public Document CreateDocument(GeneralInformation info, DataStructs data, string resultDir, ResultForNavi rnavi)
         {
             Document document = new Document();
 
@@ -30,12 +30,12 @@ namespace BaggerAbmessung
             // "Heading1" is set to break the page before it, so every chapter added later begins
             // on a new page.
             DefineStyles(document);
-            DefineCover(document, dict);
-            DefineContentSection(document, dict);
+            DefineCover(document, info);
+            DefineContentSection(document, info);
             DefineParagraphs(document, data, resultDir, rnavi);
             return document;
         }
-        static public void DefineCover(Document document, GeneralInformation dict)
+        static public void DefineCover(Document document, GeneralInformation info)
         {
             Section section = document.AddSection();
             Paragraph paragraph = section.AddParagraph();
@@ -62,47 +62,47 @@ namespace BaggerAbmessung
             paragraph.AddTab();
             // The tabs only separate the labels from the values. Longer labels use fewer tabs so
             // that the values roughly line up.
-            paragraph.AddText(dict.Kunde + "\n\n");
+            paragraph.AddText(info.Kunde + "\n\n");
             paragraph.AddText("Auftragsnummer:");
             paragraph.AddTab();
             paragraph.AddTab();
-            paragraph.AddText(dict.Auftragsnummer + "\n\n");
+            paragraph.AddText(info.Auftragsnummer + "\n\n");
             paragraph.AddText("Datum:");
             paragraph.AddTab();
             paragraph.AddTab();
             paragraph.AddTab();
-            paragraph.AddText(dict.Datum + "\n\n");
+            paragraph.AddText(info.Datum + "\n\n");
             paragraph.AddText("Ort:");
             paragraph.AddTab();
             paragraph.AddTab();
             paragraph.AddTab();
             paragraph.AddTab();
-            paragraph.AddText(dict.Ort + "\n\n");
+            paragraph.AddText(info.Ort + "\n\n");
             paragraph.AddText("MaschinenModell:");
             paragraph.AddTab();
             paragraph.AddTab();
-            paragraph.AddText(dict.Maschinenmodell + "\n\n");
+            paragraph.AddText(info.Maschinenmodell + "\n\n");
             paragraph.AddText("Seriennummer:");
             paragraph.AddTab();
             paragraph.AddTab();
-            paragraph.AddText(dict.Seriennummer + "\n\n");
+            paragraph.AddText(info.Seriennummer + "\n\n");
             paragraph.AddText("Vermesser:");
             paragraph.AddTab();
             paragraph.AddTab();
             paragraph.AddTab();
-            paragraph.AddText(dict.Vermesser + "\n\n");
+            paragraph.AddText(info.Vermesser + "\n\n");
             paragraph.AddText("Typtachymeter:");
             paragraph.AddTab();
             paragraph.AddTab();
-            paragraph.AddText(dict.TypTachymeter + "\n\n");
+            paragraph.AddText(info.TypTachymeter + "\n\n");
             paragraph.AddText("Inventarnummer:");
             paragraph.AddTab();
             paragraph.AddTab();
-            paragraph.AddText(dict.Inventarnummer + "\n\n");
+            paragraph.AddText(info.Inventarnummer + "\n\n");
             paragraph.AddText("Besonderheiten:");
             paragraph.AddTab();
             paragraph.AddTab();
-            paragraph.AddText(dict.Besonderheiten + "\n\n");
+            paragraph.AddText(info.Besonderheiten + "\n\n");
             paragraph.AddText("Änderungsdatum: ");
             paragraph.AddTab();
             paragraph.AddTab();
@@ -205,7 +205,7 @@ namespace BaggerAbmessung
             hyperlink.AddText("Drehzentrum\t");
             hyperlink.AddPageRefField("Drehzentrum");
         }
-        static void DefineContentSection(Document document, GeneralInformation dict)
+        static void DefineContentSection(Document document, GeneralInformation info)
         {
             Section section = document.AddSection();
 
