@@ -215,10 +215,6 @@ namespace BaggerAbmessung
             // Numbering restarts at 1 here, so the cover pages are not counted.
             section.PageSetup.StartingNumber = 1;
 
-            HeaderFooter header = section.Headers.Primary;
-            header = section.Headers.EvenPage;
-
-
             Paragraph paragraph = new Paragraph();
             paragraph.AddTab();
             // The tab moves the page field to the centre stop defined in the Footer style.
