@@ -131,7 +131,7 @@ namespace LanraVex
 			// 
 			this.LBL_Kopf.BackColor = Color.Black;
 			this.LBL_Kopf.Dock = DockStyle.Top;
-			this.LBL_Kopf.Font = new Font("Microsoft Sans Serif", 11.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+			this.LBL_Kopf.Font = new Font("Microsoft Sans Serif", 11.25F, FontStyle.Bold, GraphicsUnit.Point, 0);
 			this.LBL_Kopf.ForeColor = Color.White;
 			this.LBL_Kopf.Location = new Point(0, 0);
 			this.LBL_Kopf.Name = "LBL_Kopf";
@@ -144,7 +144,7 @@ namespace LanraVex
 			// 
 			// PNL_Meldung
 			// 
-			this.PNL_Meldung.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right)));
+			this.PNL_Meldung.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 			this.PNL_Meldung.BackColor = Color.FromArgb(235, 235, 236);
 			this.PNL_Meldung.Controls.Add(this.BTN_Links);
 			this.PNL_Meldung.Controls.Add(this.BTN_Rechts);
@@ -157,11 +157,11 @@ namespace LanraVex
 			// 
 			// BTN_Links
 			// 
-			this.BTN_Links.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right)));
+			this.BTN_Links.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 			this.BTN_Links.BackColor = Color.FromArgb(192, 193, 194);
 			this.BTN_Links.CornerRadius = 32;
 			this.BTN_Links.DialogResult = DialogResult.Cancel;
-			this.BTN_Links.Font = new Font("Microsoft Sans Serif", 14.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+			this.BTN_Links.Font = new Font("Microsoft Sans Serif", 14.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this.BTN_Links.Location = new Point(20, 296);
 			this.BTN_Links.Name = "BTN_Links";
 			this.BTN_Links.RoundCorners = Corners.All;
@@ -172,11 +172,11 @@ namespace LanraVex
 			// 
 			// BTN_Rechts
 			// 
-			this.BTN_Rechts.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right)));
+			this.BTN_Rechts.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 			this.BTN_Rechts.BackColor = Color.FromArgb(192, 193, 194);
 			this.BTN_Rechts.CornerRadius = 32;
 			this.BTN_Rechts.DialogResult = DialogResult.OK;
-			this.BTN_Rechts.Font = new Font("Microsoft Sans Serif", 14.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+			this.BTN_Rechts.Font = new Font("Microsoft Sans Serif", 14.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this.BTN_Rechts.Location = new Point(332, 297);
 			this.BTN_Rechts.Name = "BTN_Rechts";
 			this.BTN_Rechts.RoundCorners = Corners.All;
@@ -187,11 +187,11 @@ namespace LanraVex
 			// 
 			// BTN_Mitte
 			// 
-			this.BTN_Mitte.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right)));
+			this.BTN_Mitte.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 			this.BTN_Mitte.BackColor = Color.FromArgb(192, 193, 194);
 			this.BTN_Mitte.CornerRadius = 32;
 			this.BTN_Mitte.DialogResult = DialogResult.Retry;
-			this.BTN_Mitte.Font = new Font("Microsoft Sans Serif", 14.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+			this.BTN_Mitte.Font = new Font("Microsoft Sans Serif", 14.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this.BTN_Mitte.Location = new Point(174, 296);
 			this.BTN_Mitte.Name = "BTN_Mitte";
 			this.BTN_Mitte.RoundCorners = Corners.All;
@@ -202,8 +202,8 @@ namespace LanraVex
 			// 
 			// LBL_Ueberschrift
 			// 
-			this.LBL_Ueberschrift.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right)));
-			this.LBL_Ueberschrift.Font = new Font("Microsoft Sans Serif", 14.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+			this.LBL_Ueberschrift.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+			this.LBL_Ueberschrift.Font = new Font("Microsoft Sans Serif", 14.25F, FontStyle.Bold, GraphicsUnit.Point, 0);
 			this.LBL_Ueberschrift.Location = new Point(30, 13);
 			this.LBL_Ueberschrift.Name = "LBL_Ueberschrift";
 			this.LBL_Ueberschrift.Size = new Size(423, 30);
@@ -212,8 +212,8 @@ namespace LanraVex
 			// 
 			// LBL_Links_Unten
 			// 
-			this.LBL_Links_Unten.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right)));
-			this.LBL_Links_Unten.Font = new Font("Microsoft Sans Serif", 9.75F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+			this.LBL_Links_Unten.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+			this.LBL_Links_Unten.Font = new Font("Microsoft Sans Serif", 9.75F, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this.LBL_Links_Unten.ForeColor = Color.Black;
 			this.LBL_Links_Unten.Location = new Point(3, 254);
 			this.LBL_Links_Unten.Name = "LBL_Links_Unten";

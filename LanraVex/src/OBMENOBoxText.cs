@@ -43,7 +43,7 @@ namespace LanraVex
 			// 
 			// LBL_Rechts
 			// 
-			this.LBL_Rechts.Font = new Font("Microsoft Sans Serif", 14.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+			this.LBL_Rechts.Font = new Font("Microsoft Sans Serif", 14.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this.LBL_Rechts.Location = new Point(34, 47);
 			this.LBL_Rechts.Name = "LBL_Rechts";
 			this.LBL_Rechts.Size = new Size(419, 228);

@@ -129,7 +129,7 @@ namespace LanraVex
 			// 
 			// listBoxWerte
 			// 
-			this.listBoxWerte.Font = new Font("Microsoft Sans Serif", 14.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+			this.listBoxWerte.Font = new Font("Microsoft Sans Serif", 14.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this.listBoxWerte.FormattingEnabled = true;
 			this.listBoxWerte.ItemHeight = 24;
 			this.listBoxWerte.Location = new Point(33, 46);
